@@ -33,22 +33,22 @@ public class CanvasScript : MonoBehaviour
     {
         if (!AAManager.instance.isADV11001)
         {
-            NORDETRAInterstitialAds.LoadAd("Audio&AdManager", "YOUR_INTERSTITIAL_SLOT_ID");
+            DCGInterstitialAds.LoadAd("Audio&AdManager", "21505");
         }
         if (!AAManager.instance.isADV11004)
         {
-            NORDETRARewardsAds.LoadRewardAd("Audio&AdManager", "YOUR_REWARDED_SLOT_ID");
+            DCGRewardsAds.LoadRewardAd("Audio&AdManager", "21508");
         }
         NoAddsBtn.gameObject.SetActive(!Scripts.Utils.IsAdsRemoved());
 
         // Subscribed here and removed in OnDisable, so a disabled canvas stops getting ad-close
         // callbacks and cannot load a scene.
-        NORDETRAInterstitialAds.onCloseHandler += InterAdOnClose;
+        DCGInterstitialAds.onCloseHandler += InterAdOnClose;
     }
 
     void OnDisable()
     {
-        NORDETRAInterstitialAds.onCloseHandler -= InterAdOnClose;
+        DCGInterstitialAds.onCloseHandler -= InterAdOnClose;
     }
 
     // Use this for initialization
@@ -177,43 +177,43 @@ public class CanvasScript : MonoBehaviour
         }
         else
         {
-            if (normalLevel == 1003)
+            if (normalLevel == 3)
             {
                 LockHandle(challengePrefix, 0);
             }
-            if (normalLevel == 1006)
+            if (normalLevel == 6)
             {
                 LockHandle(challengePrefix, 1);
             }
-            if (normalLevel == 1010)
+            if (normalLevel == 10)
             {
                 LockHandle(challengePrefix, 2);
             }
-            if (normalLevel == 1015)
+            if (normalLevel == 15)
             {
                 LockHandle(challengePrefix, 3);
             }
-            if (normalLevel == 1020)
+            if (normalLevel == 20)
             {
                 LockHandle(challengePrefix, 4);
             }
-            if (normalLevel == 1030)
+            if (normalLevel == 30)
             {
                 LockHandle(challengePrefix, 5);
             }
-            if (normalLevel == 1045)
+            if (normalLevel == 45)
             {
                 LockHandle(challengePrefix, 6);
             }
-            if (normalLevel == 1055)
+            if (normalLevel == 55)
             {
                 LockHandle(challengePrefix, 7);
             }
-            if (normalLevel == 1065)
+            if (normalLevel == 65)
             {
                 LockHandle(challengePrefix, 8);
             }
-            if (normalLevel == 1080)
+            if (normalLevel == 80)
             {
                 LockHandle(challengePrefix, 9);
             }
@@ -258,11 +258,11 @@ public class CanvasScript : MonoBehaviour
                 if (PlayerPrefs.GetInt(key3, 0) == 0)
                 {
                     watimage.SetActive(true);
-                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("YOUR_REWARDED_SLOT_ID"); });
+                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("21508"); });
                 }
                 else
                 {
-                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("YOUR_REWARDED_SLOT_ID"); });
+                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("21508"); });
                 }
                 break;
             default:
@@ -327,7 +327,7 @@ public class CanvasScript : MonoBehaviour
         {
             // The scene change waits for InterAdOnClose, which calls DoNextLevel when the ad
             // closes.
-            AAManager.instance.PublicPutADV("YOUR_INTERSTITIAL_SLOT_ID");  
+            AAManager.instance.PublicPutADV("21505");  
 
         }
         else
@@ -341,12 +341,12 @@ public class CanvasScript : MonoBehaviour
     /// </summary>
     public void InterAdOnClose(string slotId)
     {
-        if (slotId.Equals("YOUR_INTERSTITIAL_SLOT_ID"))
+        if (slotId.Equals("21505"))
         {
             AAManager.instance.isADV11001 = false;
         }
         // Reloads the closed slot so the next interstitial is ready.
-        NORDETRAInterstitialAds.LoadAd("Audio&AdManager", slotId);
+        DCGInterstitialAds.LoadAd("Audio&AdManager", slotId);
 
         DoNextLevel();
     }

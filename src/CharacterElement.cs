@@ -153,7 +153,7 @@ public class CharacterElement : MonoBehaviour
 			if (isWatch)
 			{
 				AAManager.instance.watchToLock = this;
-                AAManager.instance.PublicPutADVB("YOUR_REWARDED_SKIN_SLOT_ID");
+                AAManager.instance.PublicPutADVB("21509");
 			}
 			
 			return;

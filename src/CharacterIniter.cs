@@ -1,5 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Holds the elements of one character type and the last one selected, so it can be deselected.
@@ -11,14 +12,22 @@ public class CharacterIniter : MonoBehaviour
 	public CharacterElement lastSelected;
 	protected void Start()
 	{
-
+		Init();
 	}
 
+	/// <summary>
+	/// Also refills AAManager's list of this type, in element order, so the index in a key such as
+	/// "nlLevel3" finds that element's character.
+	/// </summary>
 	private void Init()
 	{
+		List<Data> list = type == CharacterType.NormalLevel ? AAManager.instance.normalLevel
+			: type == CharacterType.Challenge ? AAManager.instance.challengeLevel : AAManager.instance.watchVideo;
+		list.Clear();
 		for (int i = 0; i < elements.Length; i++)
 		{
 			elements[i].characterIniter = this;
+			list.Add(new Data(elements[i].playerSprites, elements[i].shadowSprites, elements[i].controller));
 		}
 	}
 }

@@ -120,6 +120,7 @@ public class LevelMenu : MonoBehaviour {
         player.trail.enabled = false;
     }
     public void NoADS() {
+        RemoveAdsDialogOpen();
     }
     void RemoveAdsDialogOpen() {
         RemoveAdsDialog.gameObject.SetActive(true);
