@@ -40,10 +40,7 @@ namespace UnityEngine
             GameObject go = (GameObject)obj;
             if (go.destroyed) return;
             if (go.activeInHierarchy) go.Notify(false);
-            foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
-            foreach (Component c in go.components) c.destroyed = true;
-            go.destroyed = true;
-            GameObject.all.Remove(go);
+            go.Discard();
         }
     }
 
@@ -97,6 +94,14 @@ namespace UnityEngine
             {
                 if (child.gameObject.active) child.gameObject.Notify(enable);
             }
+        }
+
+        internal void Discard()
+        {
+            destroyed = true;
+            all.Remove(this);
+            foreach (Component c in components) c.destroyed = true;
+            foreach (Transform child in transform.children) child.gameObject.Discard();
         }
 
         public T AddComponent<T>() where T : Component, new()
