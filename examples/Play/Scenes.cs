@@ -66,11 +66,11 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>An active child holding one component.</summary>
-    public static T Part<T>(GameObject parent, string name) where T : Component, new()
+    /// <summary>A child holding one component, active unless said otherwise.</summary>
+    public static T Part<T>(GameObject parent, string name, bool active = true) where T : Component, new()
     {
         GameObject go = Make(name, parent);
-        go.SetActive(true);
+        go.SetActive(active);
         return go.AddComponent<T>();
     }
 
@@ -169,9 +169,7 @@ public static class Scenes
     /// <summary>A button wired as the inspector wires it, found by Click under its name.</summary>
     public static Button Wire(GameObject parent, string name, UnityAction onClick, bool active = true)
     {
-        GameObject go = Make(name, parent);
-        go.SetActive(active);
-        Button button = go.AddComponent<Button>();
+        Button button = Part<Button>(parent, name, active);
         button.onClick.AddListener(onClick);
         buttons[name] = button;
         return button;
