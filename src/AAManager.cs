@@ -53,10 +53,16 @@ public class AAManager : MonoBehaviour
         watchVideo = new List<Data>();
         normalLevel = new List<Data>();
         challengeLevel = new List<Data>();
-        // Only the first AAManager becomes instance.
+        // Only the first AAManager becomes instance; one made by loading its scene again is
+        // destroyed before it subscribes to the ad events.
         if (instance == null)
         {
             instance = this;    //指向本身
+        }
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);   //过场景不销毁
     }
@@ -204,9 +210,12 @@ public class AAManager : MonoBehaviour
     public void interAdOnClose(string slotId)
     {
 
-        // Only slot 21506 starts a level on close; other slots are only reloaded.
+        // Each closed slot's flag is cleared; only slot 21506 starts a level on close.
         switch (slotId)
         {
+            case "21505":
+                isADV11001 = false;
+                break;
             case "21506":
                 isADV11002 = false;
                 StartLevel();

@@ -262,7 +262,7 @@ public class CanvasScript : MonoBehaviour
                 }
                 else
                 {
-                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("21508"); });
+                    unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); });
                 }
                 break;
             default:

@@ -34,7 +34,7 @@ namespace UnityEngine
             go.persistent = true;
         }
 
-        /// <summary>For the host: destroys a GameObject and its children.</summary>
+        /// <summary>Destroys a GameObject and its children at once, not at the frame's end as Unity does.</summary>
         public static void Destroy(Object obj)
         {
             GameObject go = (GameObject)obj;

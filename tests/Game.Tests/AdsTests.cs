@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,20 @@ public class AdsTests : GameTest
         Scenes.Frames(1f);
 
         Assert.True(manager.isADV11001 && manager.isADV11002 && manager.isADV11003 && manager.isADV11004 && manager.isADV11005);
+    }
+
+    [Fact]
+    public void Reopening_the_managers_scene_keeps_one_manager_so_a_close_is_handled_once()
+    {
+        AAManager manager = StartAds();
+        AAManager second = StartAds();
+        log.GetStringBuilder().Clear();
+        DCGRewardsAds.skipVideo = true;
+        manager.PublicPutADVB("21508");
+        Scenes.Frames(0.3f);
+
+        Assert.False(second);
+        Assert.Single(Regex.Matches(log.ToString(), "rewardAdOnLoadSuccess: 21508"));
     }
 
     [Fact]
