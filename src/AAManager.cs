@@ -59,7 +59,7 @@ public class AAManager : MonoBehaviour
         {
             instance = this;    //指向本身
         }
-        else if (instance != this)
+        else
         {
             Destroy(gameObject);
             return;
