@@ -232,9 +232,7 @@ public class CanvasScript : MonoBehaviour
         {
             case "nlLevel": // Popup Environment Dialog1
                 unlockDialog.gameObject.SetActive(true);
-                string key = prefix + index.ToString();
-
-                PlayerPrefs.SetInt(key, 1);
+                PlayerPrefs.SetInt(prefix + index.ToString(), 1);
                 player.runtimeAnimatorController = AAManager.instance.normalLevel[index].controller[0];
                 shadow.runtimeAnimatorController = AAManager.instance.normalLevel[index].controller[1];
 
@@ -242,9 +240,7 @@ public class CanvasScript : MonoBehaviour
                 break;
             case "chLevel": // Popup Environment Dialog2
                 unlockDialog.gameObject.SetActive(true);
-                string key2 = prefix + index.ToString();
-
-                PlayerPrefs.SetInt(key2, 1);
+                PlayerPrefs.SetInt(prefix + index.ToString(), 1);
                 player.runtimeAnimatorController = AAManager.instance.challengeLevel[index].controller[0];
                 shadow.runtimeAnimatorController = AAManager.instance.challengeLevel[index].controller[1];
                 unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); });
@@ -253,9 +249,9 @@ public class CanvasScript : MonoBehaviour
                 unlockDialog.gameObject.SetActive(true);
                 player.runtimeAnimatorController = AAManager.instance.watchVideo[index].controller[0];
                 shadow.runtimeAnimatorController = AAManager.instance.watchVideo[index].controller[1];
-                string key3 = prefix + index.ToString();
-                AAManager.instance.watchName = key3;
-                if (PlayerPrefs.GetInt(key3, 0) == 0)
+                string key = prefix + index.ToString();
+                AAManager.instance.watchName = key;
+                if (PlayerPrefs.GetInt(key, 0) == 0)
                 {
                     watimage.SetActive(true);
                     unlockButton.onClick.AddListener(delegate { UnlockButtonClick(); AAManager.instance.PublicPutADVB("21508"); });
