@@ -356,13 +356,11 @@ public class CanvasScript : MonoBehaviour
     {
         if (levelType == LevelType.NormalLevel)
         {
+            if (normalLevel < 80)
+                SceneManager.LoadScene((normalLevel + 1).ToString());
+            else
             {
-                if (normalLevel < 80)
-                    SceneManager.LoadScene((normalLevel + 1).ToString());
-                else
-                {
-                    SceneManager.LoadScene((Random.Range(25, 80)).ToString());
-                }
+                SceneManager.LoadScene((Random.Range(25, 80)).ToString());
             }
         }
         else

@@ -77,8 +77,7 @@ public class LevelMenu : MonoBehaviour {
     public void StartLevel() {
         XSingleton<ADVManager>.Instance.Start_Clicklevels();
         // When an interstitial is shown, the level starts from InterAdOnClose instead of here.
-        bool b = (AAManager.instance.SetAdvOne() && AAManager.instance.isADV11001 && !Scripts.Utils.IsAdsRemoved());
-        if (b) {
+        if (AAManager.instance.SetAdvOne() && AAManager.instance.isADV11001 && !Scripts.Utils.IsAdsRemoved()) {
             AAManager.instance.PublicPutADV("21505");
         } else {
             DoStartLevel();
