@@ -28,7 +28,7 @@ public class CharacterElement : MonoBehaviour
 	private bool isWatch;
 	private Button button;
 	private Image buttonImage;
-    private string scirbeString;
+    private string scribeString;
     private string unlockName;
     private readonly string normalLevelPrefix = "nlLevel";
     private readonly string challengePrefix = "chLevel";
@@ -43,7 +43,7 @@ public class CharacterElement : MonoBehaviour
         var t = GetComponentInChildren<Text>();
         if(t != null)
         {
-            scirbeString = t.text;
+            scribeString = t.text;
 
         }
         Init();
@@ -123,8 +123,8 @@ public class CharacterElement : MonoBehaviour
 			case CharacterType.NormalLevel:
 				// ADVManager receives 1-based ids.
 				ADVManager.Instance.Levels_Skin_Click(id + 1);
-                if (!string.IsNullOrEmpty(scirbeString)){
-                    scribe.text = string.Format(Localization.Get("IDS_COMMON_24")) + scirbeString;
+                if (!string.IsNullOrEmpty(scribeString)){
+                    scribe.text = string.Format(Localization.Get("IDS_COMMON_24")) + scribeString;
 
                 }else{
                     scribe.text = string.Format(Localization.Get("IDS_COMMON_25"));
@@ -133,7 +133,7 @@ public class CharacterElement : MonoBehaviour
 				break;
 			case CharacterType.Challenge:
 				ADVManager.Instance.Challenges_Skin_Click(id + 1);
-                scribe.text = string.Format(Localization.Get("IDS_COMMON_24")) + scirbeString;
+                scribe.text = string.Format(Localization.Get("IDS_COMMON_24")) + scribeString;
 				break;
 			case CharacterType.WatchVideo:
 				ADVManager.Instance.Watch_Skin_Click(id + 1);
