@@ -6,8 +6,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class GameLevelController : MonoBehaviour {
     public void NextLevel() {
-        string result = SceneManager.GetActiveScene().name;
-        int num = int.Parse(result);
+        int num = int.Parse(SceneManager.GetActiveScene().name);
         if (num > 1000)
         {
             SceneManager.LoadScene("ChallengComplete");
